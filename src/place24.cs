@@ -78,7 +78,7 @@ public class place24 : MonoBehaviour {
       // button 0 gives 12.
       bgDiffs[2].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[3];
       bgDiffs[3].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[6];
-      bgDiffs[4].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[8];
+      bgDiffs[4].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[11];
       bgDiffs[5].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[12];
 
     } else if (placeFlagNo == 2) {
@@ -94,7 +94,7 @@ public class place24 : MonoBehaviour {
       bgDiffs[1].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[2];
       bgDiffs[2].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[3];
       bgDiffs[3].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[6];
-      bgDiffs[4].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[8];
+      bgDiffs[4].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[11];
       bgDiffs[5].GetComponent<SpriteRenderer>().sprite = lightPanelImgs[12];
 
     }

@@ -72,5 +72,7 @@ public class Game
         return line == null ? null : line.Substring(key.Length + 1);
     }
 
+    public static string[] Repeat(string command, int times) { return Enumerable.Repeat(command, times).ToArray(); }
+
     public int Flag(int slot) { return int.Parse(Saved("placeFlag").Split(',')[slot]); }
 }

@@ -1,5 +1,4 @@
 // J1 to J12 and the rules of FlagController, through the example's scenes and commands.
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -161,16 +160,14 @@ public class SystemTests
     {
         Game game = Game.At(0, "22=2 56=1", "0").Run("box 0", "phone calendar");
         Assert.Equal("SPCalendarScreen SPCalendar=month7", game["SmartPhone"]);
-        Assert.Equal("SPCalendarScreen SPCalendar=month0", game.Run(Repeat("phone prev", 8))["SmartPhone"]);
-        Assert.Equal("SPCalendarScreen SPCalendar=month11", game.Run(Repeat("phone next", 12))["SmartPhone"]);
+        Assert.Equal("SPCalendarScreen SPCalendar=month0", game.Run(Game.Repeat("phone prev", 8))["SmartPhone"]);
+        Assert.Equal("SPCalendarScreen SPCalendar=month11", game.Run(Game.Repeat("phone next", 12))["SmartPhone"]);
         Assert.Equal("SPMemoScreen", game.Run("phone home", "phone memo")["SmartPhone"]);
         Assert.Equal("SPMailScreen SPMailList", game.Run("phone home", "phone mail")["SmartPhone"]);
         Assert.Equal("SPMailScreen SPMailPage MailImg=mail2", game.Run("phone page 2")["SmartPhone"]);
         Assert.Equal("SPMailScreen SPMailList", game.Run("phone list")["SmartPhone"]);
         Assert.Null(game.Run("phone close")["SmartPhone"]);
     }
-
-    static string[] Repeat(string command, int times) { return Enumerable.Repeat(command, times).ToArray(); }
 
     [Fact]
     public void TheRightPcCodeSavesFlag64AndShowsTheOkImage()
