@@ -52,6 +52,7 @@ public class Game
         {
             Screen = host.Run(command);
             Assert.DoesNotContain("error:", Screen);
+            Assert.DoesNotContain("unknown command", Screen);
         }
         return this;
     }
