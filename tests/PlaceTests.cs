@@ -190,6 +190,7 @@ public class PlaceTests
         game.Run("box 1", "tap 1");
         Assert.Equal(2, game.Flag(63));
         Assert.Equal("bg1 bg2 bg3 bg4", game["shown"]);
+        Assert.Equal("bg1 bg2", Game.At(11, "63=1")["shown"]);
 
         game = Game.At(11, "63=2 64=1").Run("tap 1");
         Assert.Equal("10 - - - - - - -", game["boxes"]);
@@ -284,6 +285,7 @@ public class PlaceTests
         Assert.Equal("4 - - - - - - -", game["boxes"]);
         Assert.Equal(1, game.Flag(19));
         Assert.Equal("bg0", game["shown"]);
+        Assert.Equal("bg0", Game.At(19, "50=1 19=1")["shown"]);
         game = Game.At(19, "50=2");
         Assert.Equal("", game["taps"]);
         Assert.Equal("bg2", game["shown"]);
@@ -391,6 +393,7 @@ public class PlaceTests
         Assert.Equal("28", game["place"]);
         Assert.Equal("bg0=book1", game["shown"]);
         Assert.Equal(2, game.Flag(28));
+        Assert.Equal("- - - - - - - -", game.Run("tap 0")["boxes"]);
         Assert.Equal("", Game.At(27).Run("tap 0")["shown"]);
         game = Game.At(27).Run("tap 1");
         Assert.Equal("bg0=book0 bg1", game["shown"]);
