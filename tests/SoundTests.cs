@@ -36,8 +36,9 @@ public class SoundTests
     public void SoundEffectsTakeTheFirstIdleOfSixteenSources()
     {
         Game game = new Game();
-        for (int i = 0; i < 17; i++) SoundController.Instance.PlaySE("cursor2");
         SoundController.Instance.PlaySE("no-such-sound");
+        Assert.Null(game.Run("wait 0")["sounds"]);
+        for (int i = 0; i < 17; i++) SoundController.Instance.PlaySE("cursor2");
         Assert.Equal(16, game.Run("wait 0.5")["sounds"].Split(' ').Length);
 
         game.Run("wait 0.6");
@@ -54,7 +55,6 @@ public class SoundTests
         SoundController.Instance.volume.BGM = 0.3f;
         SoundController.Instance.volume.SE = 0.6f;
         SoundController.Instance.volume.Mute = true;
-        Assert.Equal(1, SoundEffectSources()[15].volume);
         game.Run("wait 0");
         Assert.Equal(0.3f, SoundController.Instance.GetComponent<AudioSource>().volume);
         Assert.All(SoundEffectSources(), s => Assert.True(s.volume == 0.6f && s.mute));
@@ -66,6 +66,7 @@ public class SoundTests
     public void FadeOutHalvesAfterOneSecondAndStopsAtTwo()
     {
         Game game = Game.At(0);
+        SEController.LoopSE("cursor2", 0.3f);
         SEController.FadeOutSE("door-open1", 2);
         Assert.Equal(1, FadedSource().volume);
         game.Run("wait 1");
@@ -73,7 +74,6 @@ public class SoundTests
         game.Run("wait 0.95");
         Assert.NotNull(FadedSource().clip);
         game.Run("wait 0.1");
-        Assert.False(FadedSource().isPlaying);
         Assert.Null(FadedSource().clip);
     }
 

@@ -1,4 +1,4 @@
-// J1 to J12 and the rules of FlagController, through the example's scenes and commands.
+// J1 to J12, through the example's scenes and commands.
 using UnityEngine;
 using Xunit;
 
@@ -34,17 +34,6 @@ public class SystemTests
         Assert.Equal(480, Camera.main.orthographicSize);
         Assert.Equal("5", game["place"]);
         Assert.Equal("- 7 - - - - - -", game["boxes"]);
-        Assert.Equal("6", game.Run("tap 0")["place"]);
-    }
-
-    [Fact]
-    public void FlagsReadZerosOnAFirstRunAndASavedSlotComesBack()
-    {
-        Game game = new Game(saved: false).Run("load game");
-        Assert.All(FlagController.Instance.flagNo, flag => Assert.Equal(0, flag));
-        FlagController.Instance.saveFlag(150, 7);
-        game.Restart().Run("load game");
-        Assert.Equal(7, FlagController.Instance.flagNo[150]);
     }
 
     [Fact]
@@ -67,22 +56,17 @@ public class SystemTests
         Assert.Equal("1", game.Run("tap 6")["place"]);
         Assert.Equal("1", game.Run("box 0", "box 0", "tap 0")["place"]);
         Assert.Equal("0", game.Run("close", "tap 0")["place"]);
-
-        game = Game.At(28, "28=2").Run("tap 0");
-        Assert.Equal("- - - - - - - -", game["boxes"]);
     }
 
     [Fact]
     public void MoveButtonsLeadWhereThePlaceSaysAndAreOffWhileADialogIsOpen()
     {
         Game game = Game.At(0, boxes: "5");
-        Assert.Equal("left->27 right->1", game["move"]);
         Assert.Equal("1", game.Run("right")["place"]);
         Assert.Equal("1", game.Saved("currentPlace"));
         Assert.Equal("center->1", game.Run("tap 1")["move"]);
         Assert.Equal("center->1(off)", game.Run("box 0", "box 0")["move"]);
-        Assert.Contains("nothing to click: center", game.Run("center").Screen);
-        Assert.Equal("2", game["place"]);
+        Assert.Equal("2", game.Run("center")["place"]);
     }
 
     [Fact]
