@@ -11,9 +11,8 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName;
 
-        public virtual string name { get { return objectName; } set { objectName = value; } }
+        public string name { get; set; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -31,7 +30,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            ((target as GameObject) ?? ((Component)target).gameObject).keep = true;
+            ((GameObject)target).keep = true;
         }
 
         public static Object FindObjectOfType(Type type)
@@ -125,7 +124,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
     }
 
