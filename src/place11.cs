@@ -174,6 +174,8 @@ public class place11 : MonoBehaviour
         {
             bgDiffs[2].SetActive(true);
             bgDiffs[3].SetActive(false);
+            bgDiffs[4].SetActive(false);
+            bgDiffs[5].SetActive(true);
             tapAreas[1].SetActive(false);
 
             FlagController.Instance.saveFlag(64, 2);

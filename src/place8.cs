@@ -29,14 +29,14 @@ public class place8 : MonoBehaviour
         GameObject.Find("MoveBtn").GetComponent<MoveBtnController>().SetRightMovePlaceNo(rightMovePlaceNo);
         placeFlagNo = FlagController.Instance.flagNo[placeNo];
 
-        // Hotspot 1 is hidden only when bgDiffs[0] is still active, so both states are tied to
+        // Hotspot 0 is hidden only when bgDiffs[0] is still active, so both states are tied to
         // that background's visibility.
         if(placeFlagNo == 1)
         {
             if (bgDiffs[0].activeInHierarchy)
             {
                 bgDiffs[0].SetActive(false);
-                tapAreas[1].SetActive(false);
+                tapAreas[0].SetActive(false);
             }
         }
     }

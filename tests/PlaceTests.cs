@@ -138,6 +138,7 @@ public class PlaceTests
         Assert.Equal("", game["shown"]);
         game.Restart().Run("load game", "tap 0");
         Assert.Equal("10 - - - - - - -", game["boxes"]);
+        Assert.Equal("", game["taps"]);
         Assert.Null(game["ItemDialog"]);
     }
 
@@ -196,6 +197,7 @@ public class PlaceTests
         Assert.Equal("10 - - - - - - -", game["boxes"]);
         Assert.Equal(2, game.Flag(64));
         Assert.Equal("tap0 tap2", game["taps"]);
+        Assert.Equal("bg1 bg2 bg5", game["shown"]);
     }
 
     [Fact]

@@ -87,7 +87,7 @@ public class SystemTests
         Assert.Null(game["ItemDialog"]);
         Assert.Null(game["sounds"]);
         Assert.Equal(0, game.Flag(8));
-        Assert.Equal("tap0 tap1", game["taps"]);
+        Assert.Equal("tap0", game["taps"]);
     }
 
     [Fact]
