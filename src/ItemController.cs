@@ -95,8 +95,8 @@ public class ItemController : MonoBehaviour
             itemDialog.openItemDialog(_itemNo);
 
             SoundController.Instance.PlaySE("decision5");
+            isItemGet = true;
         }
-        isItemGet = true;
 
         // アイテムget時は、アイテムボックス選択状態を初期化する
         for (int i = 0; i < itemboxes.Length; i++)

@@ -59,6 +59,7 @@ public class SEController : MonoBehaviour
         obj.GetComponent<SEController>().currentTime = 0;
         obj.GetComponent<SEController>().delayTime = _delayTime;
         obj.GetComponent<SEController>().FadeStart = true;
+        obj.GetComponent<SEController>().FadeInStart = false;
         obj.GetComponent<SEController>().SEsource.loop = false;
         obj.GetComponent<SEController>().SEsource.volume = 1;
     }
@@ -91,6 +92,7 @@ public class SEController : MonoBehaviour
         obj.GetComponent<SEController>().currentTime = 0;
         obj.GetComponent<SEController>().delayTime = _delayTime;
         obj.GetComponent<SEController>().FadeInStart = true;
+        obj.GetComponent<SEController>().FadeStart = false;
         obj.GetComponent<SEController>().SEsource.loop = false;
         obj.GetComponent<SEController>().SEsource.volume = 0;
     }

@@ -53,6 +53,10 @@ public class SPDialogManager : MonoBehaviour
     {
         // Code entry starts over on every open, so a half-typed code is dropped.
         inputLockCnt = 0;
+        for (int i = 0; i < passBlocks.Length; i++)
+        {
+            passBlocks[i].sprite = LockBarDef;
+        }
 
         gameObject.SetActive(true);
 
@@ -118,6 +122,7 @@ public class SPDialogManager : MonoBehaviour
     {
         SPHome.SetActive(false);
         SPMemoScreen.SetActive(false);
+        SPMailScreen.SetActive(false);
         SPCalendarScreen.SetActive(true);
         // The calendar always opens at index 7, so pressing previous once shows index 6.
         currentMonth = 7;

@@ -121,7 +121,7 @@ public class SystemTests
     public void ThePhoneOpensByTheBatteryAndLockFlags()
     {
         Assert.Equal("NoBattery NoBatteryIcon", Game.At(0, "22=1", "0").Run("box 0")["SmartPhone"]);
-        Assert.Equal("SPLockScreen Bar0 Bar1 Bar2 Bar3", Game.At(0, "22=2", "0").Run("box 0")["SmartPhone"]);
+        Assert.Equal("SPLockScreen Bar0=empty Bar1=empty Bar2=empty Bar3=empty", Game.At(0, "22=2", "0").Run("box 0")["SmartPhone"]);
         Assert.Equal("SPHome", Game.At(0, "22=2 56=1", "0").Run("box 0")["SmartPhone"]);
         Assert.Null(Game.At(0, "22=3", "0").Run("box 0")["SmartPhone"]);
     }
@@ -130,7 +130,7 @@ public class SystemTests
     public void TheRightLockCodeUnlocksAndAWrongOneResetsTheBars()
     {
         Game game = Game.At(0, "22=2", "0").Run("box 0", "phone lock 0", "phone lock 7");
-        Assert.Equal("SPLockScreen Bar0=filled Bar1=filled Bar2 Bar3", game["SmartPhone"]);
+        Assert.Equal("SPLockScreen Bar0=filled Bar1=filled Bar2=empty Bar3=empty", game["SmartPhone"]);
         game.Run("phone lock 2", "phone lock 5");
         Assert.Equal("SPLockScreen Bar0=empty Bar1=empty Bar2=empty Bar3=empty", game["SmartPhone"]);
         Assert.Equal(0, game.Flag(56));
