@@ -74,10 +74,9 @@ public class ItemController : MonoBehaviour
     {
         Debug.Log("item get");
         bool isItemGetted = false;
-        int vacantNo = -1;
         // Fills the first empty box from the left. When all boxes are full, nothing is stored, no
         // dialog opens and false is returned, but the selection below is still reset.
-        vacantNo = checkVacant();
+        int vacantNo = checkVacant();
 
         if (vacantNo != -1)
         {
@@ -316,10 +315,6 @@ public class ItemController : MonoBehaviour
     public void dialogClose()
     {
         selectedItemNo = -1;
-        if (combineItemNo != -1)
-        {
-            combineItemNo = -1;
-        }
         if (combineItemNo != -1)
         {
             combineItemNo = -1;
