@@ -8,7 +8,7 @@
 using UnityEngine;
 
 public class GamesceneController : MonoBehaviour {
-    private const string KEY_FLAG = "currentPlace";
+    private const string KEY_PLACE = "currentPlace";
     public GameObject[] places;
     private int currentPlace;
     public GameObject itemController;
@@ -39,7 +39,7 @@ public class GamesceneController : MonoBehaviour {
         FlagController.Instance.loadFlag();
 
         // An index into places; a first run starts at 0.
-        currentPlace = PlayerPrefs.GetInt(KEY_FLAG, 0);
+        currentPlace = PlayerPrefs.GetInt(KEY_PLACE, 0);
         // currentPlace already equals the target here, so the saved place gets EndPlace and then
         // StartPlace.
         MovePlace(currentPlace);
@@ -126,7 +126,7 @@ public class GamesceneController : MonoBehaviour {
         // index.
         currentPlace = _nextPlace;
 
-        PlayerPrefs.SetInt(KEY_FLAG, currentPlace);
+        PlayerPrefs.SetInt(KEY_PLACE, currentPlace);
         PlayerPrefs.Save();
     }
 }
