@@ -64,12 +64,12 @@ public class  FlagController : MonoBehaviour
 
 	}
 
-	public void saveFlag(int _placeNo,int _flagNo)
+	public void saveFlag(int _flagNo,int _value)
 	{
 		string buf = string.Empty;
-		// _placeNo is an index into the 200 slots; the full array is saved after every single
+		// _flagNo is an index into the 200 slots; the full array is saved after every single
 		// change.
-		flagNo[_placeNo] = _flagNo;
+		flagNo[_flagNo] = _value;
 
 		for (int i = 0; i < flagNo.Length; i++)
 			{
