@@ -110,7 +110,7 @@ public class place18 : MonoBehaviour
 		}
 		// When every panel matches, all tap areas are disabled, so no tap can change the solved
 		// pattern during the delay.
-		if (correctNum == (panelAns.Length)) {
+		if (correctNum == panelAns.Length) {
 			for (int i = 0; i < tapAreas.Length; i++) {
 				tapAreas[i].SetActive(false);
 			}
