@@ -111,18 +111,18 @@ public class place29 : MonoBehaviour
     /// </summary>
     public void doGimmick(GameObject _obj)
     {
-        int _num = -1;
+        int indexNo = -1;
         for (int i = 0; i < tapAreas.Length; i++)
         {
             if (tapAreas[i].name == _obj.name)
             {
-                _num = i;
+                indexNo = i;
             }
         }
 
         // Indices 0 to 3 are the four screws and share one handler; index 4 is the pickup behind
         // the panel.
-        switch (_num)
+        switch (indexNo)
         {
             case 0:
                 gimmick1(0);

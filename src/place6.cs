@@ -60,16 +60,16 @@ public class place6 : MonoBehaviour
 
     public void doGimmick(GameObject _obj)
     {
-        int _num = -1;
+        int indexNo = -1;
         for (int i = 0; i < tapAreas.Length; i++)
         {
             if (tapAreas[i].name == _obj.name)
             {
-                _num = i;
+                indexNo = i;
             }
         }
 
-        switch (_num)
+        switch (indexNo)
         {
             case 0:
                 gimmick1(0);
@@ -135,17 +135,17 @@ public class place6 : MonoBehaviour
 
     private bool checkAns()
     {
-        int _count = 0;
+        int count = 0;
 
         for (int i = 0; i < inputNums.Length; i++)
         {
             if (inputNums[i] == panelAns[i])
             {
-                _count += 1;
+                count += 1;
             }
         }
         // All six entries must match exactly; for example five matches gives 5 and returns false.
-        if (_count == 6)
+        if (count == 6)
         {
             return true;
         }

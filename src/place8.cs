@@ -48,16 +48,16 @@ public class place8 : MonoBehaviour
 
     public void doGimmick(GameObject _obj)
     {
-        int _num = -1;
+        int indexNo = -1;
         for (int i = 0; i < tapAreas.Length; i++)
         {
             if (tapAreas[i].name == _obj.name)
             {
-                _num = i;
+                indexNo = i;
             }
         }
 
-        switch (_num)
+        switch (indexNo)
         {
             case 0:
                 gimmick1();
