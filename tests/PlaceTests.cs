@@ -1,4 +1,4 @@
-// P0 to P32: each place's script through the example's game scene and commands.
+// Places 0 to 32: each place's script through the example's game scene and commands.
 using Xunit;
 
 public class PlaceTests
@@ -6,7 +6,7 @@ public class PlaceTests
     const string Full = "1 2 3 4 5 6 7 9";
 
     [Fact]
-    public void P0ExitDoorOpensOnlyWithTheTvOnAndTheCodeDone()
+    public void Place0ExitDoorOpensOnlyWithTheTvOnAndTheCodeDone()
     {
         Game game = Game.At(0).Run("tap 0");
         Assert.Equal("donotopen1", game["sounds"]);
@@ -22,7 +22,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P1HallLeadsToSixPlacesAndThroughTheOpenedEntrance()
+    public void Place1HallLeadsToSixPlacesAndThroughTheOpenedEntrance()
     {
         int[] targets = { 0, 2, 3, 24, 25, 26 };
         for (int k = 0; k < targets.Length; k++) Assert.Equal(targets[k].ToString(), Game.At(1).Run("tap " + k)["place"]);
@@ -32,7 +32,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P2OpensTheViewThenTakesItem7Once()
+    public void Place2OpensTheViewThenTakesItem7Once()
     {
         Game game = Game.At(2, boxes: Full).Run("tap 0");
         Assert.Equal("tap1", game["taps"]);
@@ -48,7 +48,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P3EntranceTakesItem2AndThenOpensTo20()
+    public void Place3EntranceTakesItem2AndThenOpensTo20()
     {
         Game game = Game.At(3, boxes: "5 2").Run("box 0", "tap 0");
         Assert.Equal("donotopen1", game["sounds"]);
@@ -63,7 +63,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P4TvTakesItem10OnlyAfterTheCode()
+    public void Place4TvTakesItem10OnlyAfterTheCode()
     {
         Game game = Game.At(4, "64=1", "10").Run("box 0", "tap 0");
         Assert.Equal("", game["shown"]);
@@ -78,7 +78,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P5HubOpensItsThreeWaysOnceThePanelsAreSolved()
+    public void Place5HubOpensItsThreeWaysOnceThePanelsAreSolved()
     {
         Assert.Equal("6", Game.At(5).Run("tap 0")["place"]);
         Assert.Equal("7", Game.At(5).Run("tap 1")["place"]);
@@ -91,7 +91,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P6SixPanelsSolvedMoveTo8ASecondLater()
+    public void Place6SixPanelsSolvedMoveTo8ASecondLater()
     {
         Game game = Game.At(6).Run("tap 0", "tap 1", "tap 1");
         Assert.Equal("bg0=panel1 bg1=panel2 bg2=panel0 bg3=panel0 bg4=panel0 bg5=panel0", game["shown"]);
@@ -107,7 +107,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P6PanelsWrapAfter11AndUnsolvedOnesResetOnEntry()
+    public void Place6PanelsWrapAfter11AndUnsolvedOnesResetOnEntry()
     {
         Game game = Game.At(6).Run(Game.Repeat("tap 2", 11));
         Assert.Contains("bg2=panel11", game["shown"]);
@@ -117,7 +117,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P7P16P21P32PlainViewsOnlyMove()
+    public void Place7Place16Place21Place32PlainViewsOnlyMove()
     {
         foreach (int place in new[] { 7, 16, 21, 32 })
         {
@@ -130,7 +130,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P8TakesItem10Once()
+    public void Place8TakesItem10Once()
     {
         Game game = Game.At(8).Run("tap 0", "close");
         Assert.Equal("10 - - - - - - -", game["boxes"]);
@@ -143,7 +143,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P10ClockCloseUpsAndTheWayTo18()
+    public void Place10ClockCloseUpsAndTheWayTo18()
     {
         Game game = Game.At(10);
         Assert.Equal("tap0 tap2 tap3", game["taps"]);
@@ -156,7 +156,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P10OpenBookcaseGivesItem3()
+    public void Place10OpenBookcaseGivesItem3()
     {
         Game game = Game.At(10, "18=1");
         Assert.Equal("tap1", game["taps"]);
@@ -169,7 +169,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P11FallenBlockGivesItem1()
+    public void Place11FallenBlockGivesItem1()
     {
         Game game = Game.At(11).Run("tap 0");
         Assert.Equal("bg0", game["shown"]);
@@ -181,7 +181,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P11TvTakesItems11Then10AndGivesItem10BackAfterTheCode()
+    public void Place11TvTakesItems11Then10AndGivesItem10BackAfterTheCode()
     {
         Game game = Game.At(11, boxes: "11 10").Run("box 1", "tap 1");
         Assert.Equal(0, game.Flag(63));
@@ -201,7 +201,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P12SafeOpensInTwoStepsAndStartsClosed()
+    public void Place12SafeOpensInTwoStepsAndStartsClosed()
     {
         Game game = Game.At(12).Run("tap 1");
         Assert.Equal("bg0", game["shown"]);
@@ -217,7 +217,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P13EachTapRemovesTheNextCover()
+    public void Place13EachTapRemovesTheNextCover()
     {
         Game game = Game.At(13);
         foreach (string shown in new[] { "bg1 bg2", "bg2", "", "" }) Assert.Equal(shown, game.Run("tap 0")["shown"]);
@@ -226,7 +226,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P14HubLeadsToFourPlacesAndHidesWhatIsDone()
+    public void Place14HubLeadsToFourPlacesAndHidesWhatIsDone()
     {
         int[] targets = { 15, 16, 17, 29 };
         for (int k = 0; k < targets.Length; k++) Assert.Equal(targets[k].ToString(), Game.At(14).Run("tap " + k)["place"]);
@@ -236,7 +236,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P15TakesThePhone()
+    public void Place15TakesThePhone()
     {
         Game game = Game.At(15).Run("tap 0");
         Assert.Equal("0 - - - - - - -", game["boxes"]);
@@ -247,7 +247,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P17ThreeUsesOfItem12ThenItem11()
+    public void Place17ThreeUsesOfItem12ThenItem11()
     {
         Game game = Game.At(17, boxes: "12 12 12").Run("tap 0", "tap 1");
         Assert.Equal("bg4", game["shown"]);
@@ -266,7 +266,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P18TwelveColourPanelsSolvedMoveTo10ASecondLater()
+    public void Place18TwelveColourPanelsSolvedMoveTo10ASecondLater()
     {
         Game game = Game.At(18).Run(Game.Repeat("tap 3", 6));
         Assert.Contains("bg3=colour5", game["shown"]);
@@ -281,7 +281,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P19Item4IsTakenOnlyFromTheFirstWayIn()
+    public void Place19Item4IsTakenOnlyFromTheFirstWayIn()
     {
         Game game = Game.At(19, "50=1").Run("tap 0");
         Assert.Equal("4 - - - - - - -", game["boxes"]);
@@ -294,7 +294,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P20CrossingSavesTheWayInAndMoves()
+    public void Place20CrossingSavesTheWayInAndMoves()
     {
         int[][] ways = { new[] { 19, 50, 1 }, new[] { 19, 50, 2 }, new[] { 21, 51, 1 }, new[] { 21, 51, 2 } };
         for (int k = 0; k < ways.Length; k++)
@@ -307,7 +307,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P22DriverOpensTheShojiForTheKeyAndTheMapShowsAndHides()
+    public void Place22DriverOpensTheShojiForTheKeyAndTheMapShowsAndHides()
     {
         Game game = Game.At(22, "23=1 54=1 55=1", "6").Run("tap 2");
         Assert.Equal("tap2 tap4", game["taps"]);
@@ -327,7 +327,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P23OneDriverOpensBothShutBoxesAndIsUsedUpOnTheSecond()
+    public void Place23OneDriverOpensBothShutBoxesAndIsUsedUpOnTheSecond()
     {
         Game game = Game.At(22, boxes: "1").Run("tap 0", "tap 0");
         Assert.Equal("23", game["place"]);
@@ -347,7 +347,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P24FivePressesLightTheCodeAndGiveItem2()
+    public void Place24FivePressesLightTheCodeAndGiveItem2()
     {
         Game game = Game.At(24).Run("tap 2", "tap 0", "tap 0", "tap 2", "tap 1");
         Assert.Equal("bg1 bg2 bg3 bg4 bg5", game["shown"]);
@@ -367,7 +367,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P25RulesThenMessageThenBackToNothing()
+    public void Place25RulesThenMessageThenBackToNothing()
     {
         Game game = Game.At(25).Run("tap 0");
         Assert.Equal("bg0", game["shown"]);
@@ -381,7 +381,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P26PictureShowsUntilThePlaceIsEnteredAgain()
+    public void Place26PictureShowsUntilThePlaceIsEnteredAgain()
     {
         Game game = Game.At(26).Run("tap 0");
         Assert.Equal("bg0", game["shown"]);
@@ -389,7 +389,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P27P28OnlyBook1HoldsItem8()
+    public void Place27Place28OnlyBook1HoldsItem8()
     {
         Game game = Game.At(27).Run("tap 2");
         Assert.Equal("28", game["place"]);
@@ -407,7 +407,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P29FourScrewsWithItem9OpenThePanelForItem12()
+    public void Place29FourScrewsWithItem9OpenThePanelForItem12()
     {
         Game game = Game.At(29, boxes: "9").Run("tap 0");
         Assert.Equal("bg0 bg1 bg2 bg3 bg4", game["shown"]);
@@ -427,7 +427,7 @@ public class PlaceTests
     }
 
     [Fact]
-    public void P30P31TakeItem12Once()
+    public void Place30Place31TakeItem12Once()
     {
         foreach (int place in new[] { 30, 31 })
         {

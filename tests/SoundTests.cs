@@ -1,5 +1,5 @@
-// J13 and J14: SoundController and the SEController statics, called as other code calls them,
-// over the example's frames.
+// SoundController and the SEController statics, called as other code calls them, over the
+// example's frames.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;

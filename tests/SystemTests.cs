@@ -1,4 +1,5 @@
-// J1 to J12, through the example's scenes and commands.
+// The game's systems (launch, taps, moves, items, phone, PC code, menu), through the example's
+// scenes and commands.
 using UnityEngine;
 using Xunit;
 
